@@ -20,7 +20,7 @@ namespace OptiSync.Communication
         {
             _credentials = optiSyncCredentials;
             _settings = optiSyncSettings;
-            _errorLogger = errorLogger;
+            _errorLogger = errorLogger ?? new ErrorLogger();
             _requestLogger = requestLogger;
         }
 
