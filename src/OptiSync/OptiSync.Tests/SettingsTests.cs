@@ -1,4 +1,7 @@
+using System;
+using OptiSync.Communication;
 using OptiSync.Dto.Settings;
+using OptiSync.Enums;
 using Xunit;
 
 namespace OptiSync.Tests
@@ -27,6 +30,24 @@ namespace OptiSync.Tests
             Assert.Equal((2, 4, false), (edit.ResponseType, edit.Priority, edit.LoggMessages));
             var raport = settings.GetMethodSettings(Method.AddRaport);
             Assert.Equal((4, 2, true), (raport.ResponseType, raport.Priority, raport.LoggMessages));
+        }
+
+        [Fact]
+        public void SetDataWithoutSettingsThrows()
+        {
+            var communication = new OptiSyncCommunication(new OptiSyncCredentials(), null);
+
+            Assert.Throws<Exception>(() => communication.SetData(Method.AddContrahent, MPInterface.Contrahent, "guid-1"));
+        }
+
+        [Fact]
+        public void MethodNamesMapBothWaysAndUnknownOnesThrow()
+        {
+            foreach (Method method in Enum.GetValues<Method>())
+                Assert.Equal(method, MethodName.GetMethod(MethodName.GetMethodName(method)));
+
+            Assert.Throws<Exception>(() => MethodName.GetMethod("UsunKontrahenta"));
+            Assert.Throws<Exception>(() => MethodName.GetMethodName((Method)9));
         }
     }
 }
