@@ -63,7 +63,7 @@ namespace OptiSyncStub
             HttpListenerResponse response = context.Response;
             if (context.Request.Headers["Authorization"] != _authorization)
             {
-                Console.WriteLine("401 Unauthorized");
+                Console.WriteLine("401 asking for Basic auth");
                 response.StatusCode = (int)HttpStatusCode.Unauthorized;
                 response.AddHeader("WWW-Authenticate", "Basic realm=\"OptiSync\"");
                 response.Close();
