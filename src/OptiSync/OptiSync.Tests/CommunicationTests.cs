@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using Newtonsoft.Json.Linq;
 using OptiSync.Communication;
@@ -60,6 +61,8 @@ namespace OptiSync.Tests
             Assert.Equal(("DodajKontrahenta", 42, "Handel", "PriraTo", "Sklep", 1, 5),
                 ((string)request["Metoda"], (int)request["PbrId"], (string)request["Modul"], (string)request["System"],
                 (string)request["ZrodloZadania"], (int)request["TypOdpowiedzi"], (int)request["Priorytet"]));
+            Assert.DoesNotContain(IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections(),
+                connection => connection.RemoteEndPoint.Port == new Uri(_address).Port && connection.State == TcpState.Established);
         }
 
         [Fact]

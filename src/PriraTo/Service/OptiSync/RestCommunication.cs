@@ -92,7 +92,7 @@ namespace OptiSync.Communication
             {
                 string json = Helpers.JsonHandler.ToJson(baseRequest);
                 int requestLogId = LogRequest(baseRequest.PbrId, json);
-                HttpResponseMessage httpResponse = RestCommunication.SendRequest(_credentials.Adress, _credentials.User, _credentials.Password, json);
+                using HttpResponseMessage httpResponse = RestCommunication.SendRequest(_credentials.Adress, _credentials.User, _credentials.Password, json);
                 LogResponse(requestLogId, httpResponse);
                 Dto.OptiSyncResponse<T> response = HandleResponse<T>(httpResponse, baseRequest.PbrId);
                 return response;
@@ -167,9 +167,9 @@ namespace OptiSync.Communication
     {
         public static HttpResponseMessage SendRequest(string address, string user, string password, string request)
         {
-            HttpClientHandler handler = new HttpClientHandler() { Credentials = new NetworkCredential(user, password) };
-            var client = new HttpClient(handler);
-            var httpContent = CreateRequest(request);
+            using HttpClientHandler handler = new HttpClientHandler() { Credentials = new NetworkCredential(user, password) };
+            using var client = new HttpClient(handler);
+            using var httpContent = CreateRequest(request);
             return client.PostAsync(address, httpContent).Result;
             
         }
