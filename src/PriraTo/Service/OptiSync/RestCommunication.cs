@@ -167,9 +167,9 @@ namespace OptiSync.Communication
     {
         public static HttpResponseMessage SendRequest(string address, string user, string password, string request)
         {
-            using HttpClientHandler handler = new HttpClientHandler() { Credentials = new NetworkCredential(user, password) };
+            HttpClientHandler handler = new HttpClientHandler() { Credentials = new NetworkCredential(user, password) };
             using var client = new HttpClient(handler);
-            using var httpContent = CreateRequest(request);
+            var httpContent = CreateRequest(request);
             return client.PostAsync(address, httpContent).Result;
             
         }
