@@ -94,8 +94,7 @@ namespace OptiSync.Communication
                 int requestLogId = LogRequest(baseRequest.PbrId, json);
                 using HttpResponseMessage httpResponse = RestCommunication.SendRequest(_credentials.Adress, _credentials.User, _credentials.Password, json);
                 LogResponse(requestLogId, httpResponse);
-                Dto.OptiSyncResponse<T> response = HandleResponse<T>(httpResponse, baseRequest.PbrId);
-                return response;
+                return HandleResponse<T>(httpResponse, baseRequest.PbrId);
             }
             catch (System.Exception exception)
             {
@@ -176,7 +175,7 @@ namespace OptiSync.Communication
 
         private static StringContent CreateRequest(string request)
         {
-            return new StringContent(request.ToString(), Encoding.UTF8, "application/json");
+            return new StringContent(request, Encoding.UTF8, "application/json");
         }
     }
 }
